@@ -26,11 +26,12 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Empties the scene, the log and the stored prefs, and sets the clock back to frame 0.
+        /// Unloads the scene, destroying its objects as Unity does, then empties the log and the
+        /// stored prefs, and sets the clock back to frame 0.
         /// </summary>
         public static void Reset()
         {
-            Roots.Clear();
+            foreach (GameObject root in Roots.ToList()) Object.Destroy(root);
             History.Clear();
             PlayerPrefs.DeleteAll();
             Time.frameCount = 0;
