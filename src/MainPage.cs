@@ -47,7 +47,7 @@ public class MainPage:PageInterface
     public Array mMap;
     /// <summary>
     /// Set during the fall animation, while paused and after time up. MenuHandle refuses to open
-    /// the pause window while it is set.
+    /// the pause window while it is set, and the board takes no taps.
     /// </summary>
     private bool gamepause = true;
     private ArrayList closedList;
@@ -347,6 +347,7 @@ public class MainPage:PageInterface
         // Candy positions are cell centres, so half a cell is added before flooring. A tap up to
         // half a cell either side of column 0's centre maps to 0. i is the column taken from x and
         // j is the row taken from y, hence mMap[j, i].
+        if (gamepause) return;
         int i = Mathf.FloorToInt((mouse_layer.worldMouseX - container_mc.x - GameConfig.CANDYINITX + GameConfig.CANDYSIZE / 2) / GameConfig.CANDYSIZE);
         int j = Mathf.FloorToInt((mouse_layer.worldMouseY - container_mc.y - GameConfig.CANDYINITY + GameConfig.CANDYSIZE / 2) / GameConfig.CANDYSIZE);
         if ((i >= 0 && i <= 5) && (j >= 0 && j <= 5))
