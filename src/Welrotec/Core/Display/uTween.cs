@@ -22,19 +22,19 @@ namespace Welrotec.Core.Display
 
         public static void MoveFrom(DisplayObject target, Hashtable args)
         {
-            uTween tween = Launch(target, args, true);
+            uTween tween = Launch(target, args);
             tween.to = tween.Position;
             tween.Position = tween.from;
         }
 
         public static void MoveTo(DisplayObject target, Hashtable args)
         {
-            uTween tween = Launch(target, args, false);
+            uTween tween = Launch(target, args);
             tween.to = tween.from;
             tween.from = tween.Position;
         }
 
-        private static uTween Launch(DisplayObject target, Hashtable args, bool from)
+        private static uTween Launch(DisplayObject target, Hashtable args)
         {
             uTween tween = target.gameObject.AddComponent<uTween>();
             tween.target = target;
