@@ -102,8 +102,8 @@ public class MainPage:PageInterface
             ScoreNum.TweenToNumber(_score - BeforeScore, ht);
             if (_score > highScores)
             {
-                // Once newRecord is set, no further tip is shown. When the stored best is 0, the
-                // flag is set without a tip, so a first score does not count as a new record.
+                // Once newRecord is set, no further tip is shown that round. When the stored best is
+                // 0, the flag is set without a tip, so a first score does not count as a new record.
                 if (newRecord ==false)
                 {
                         if (highScores == 0)
@@ -318,8 +318,9 @@ public class MainPage:PageInterface
         ScoreNum.ReInit(0);
         // Set after ReInit(0), so the display starts from zero whatever the last round ended on.
         score = 0;
-        second = 0;
-        minute = 0;
+        newRecord = false;
+        second = (times % 60);
+        minute = Mathf.FloorToInt(times / 60);
         // Stops a fall animation that was still running when the previous round ended.
         mouse_layer.removeEventListener(Event.ENTER_FRAME, onEnterFrame_Fly);
         timer.reset();
